@@ -1,7 +1,6 @@
 #:package xunit.v3@3.2.2
 #:project ../src/Obravel.Notification.csproj
 #:property PublishAot=false
-using Obravel.Notification.Common.Types;
 using Obravel.Notification.Data;
 using Obravel.Notification.Data.Models;
 using Xunit;
@@ -20,10 +19,12 @@ public class NotificationTaskGlobalServiceTests {
         ResetCache(out var count);
         Assert.Equal(2, count);
         Assert.False(Update(out count));
-        task.StatusType = (NotificationStatusType)1;
+        task.StatusType += 1;
         task.UpdateAt = 12;
         context.SaveChanges();
         Assert.True(Update(out count));
         Assert.Equal(1, count);
+        new Enyim.Caching.MemcachedClient().Store("NotificationTasks", null);
+        Assert.True(Update(out count));
     }
 }

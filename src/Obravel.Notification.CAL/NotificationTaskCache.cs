@@ -8,7 +8,7 @@ public record NotificationCache(INotificationTask Task);
 public class NotificationTaskCache {
     public static readonly NotificationTaskCache Instance = new();
 
-    public int Version(MemcachedClient cacheClient) => cacheClient.Get<int>("NotificationTaskVersion");
+    public int Version(MemcachedClient cacheClient) => cacheClient.Get<object>("NotificationTasks") == null ? 0 : cacheClient.Get<int>("NotificationTaskVersion");
 
     public bool TryUpdate(Dictionary<int, NotificationCache> dictionary, int version, out int count) {
         using var cacheClient = new MemcachedClient();
